@@ -47,6 +47,7 @@ public static class Host
 			case "scene":
 				SceneManager.LoadScene(w[1]);
 				Frames(2);
+				if (SceneManager.GetActiveScene().name != w[1]) Console.WriteLine("no scene " + w[1]);
 				break;
 			case "pref":
 				PlayerPrefs.SetInt(w[1], int.Parse(w[2]));

@@ -29,7 +29,11 @@ public abstract class GameTest : IDisposable
 		typeof(ButtonSceneBegin).GetField("isStartGame", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
 		typeof(ControllerSeneBegin).GetField("targetOld", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, -1);
 		FB.IsLoggedIn = false;
+		FBManager.instan.loginCallBack = FBManager.instan.buttonInviteCallBack = null;
+		FBLoginAndGetFriend.userFriend = null;
 		FBLoginAndGetFriend.friends.Clear();
+		AdMobClass.instan.isInternet = true;
+		AdColonyControllerB.instan.addDele = null;
 		GameState.SetLisObjFriend(new List<ObjFriend>());
 		GameState.SetUser("", "", null);
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
