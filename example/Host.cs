@@ -219,7 +219,7 @@ public static class Host
 	static string Describe(object v)
 	{
 		UnityEngine.Object o = v as UnityEngine.Object;
-		if (o != null || v is UnityEngine.Object) return o == null ? "null" : o.name;
+		if (v is UnityEngine.Object) return o == null ? "null" : o.name;
 		if (v is ICollection c) return "[" + c.Count + " items]";
 		return v == null ? "null" : v.ToString();
 	}
