@@ -22,12 +22,14 @@ public class ControllerSeneBegin : MonoBehaviour {
 	[SerializeField] private SelectMap selectMap;
 
 	/// <summary>
-	/// Static, so on the next menu load the previous target tile is repainted as finished before
-	/// the new target is marked.
+	/// Static, so on the next menu load of the same difficulty the previous target tile is
+	/// repainted as finished before the new target is marked.
 	/// </summary>
 	private static int targetOld = -1;
+	private static EnumLevelMap levelOld;
 	private Sprite spriteMapFinished;
 	private GameObject objectSelectMap;
+	private List<GameObject> lisFace = new List<GameObject> ();
 	void Awake () {
 		SetMap ();
 		GameData.xGcoin = 1;
@@ -139,11 +141,12 @@ public class ControllerSeneBegin : MonoBehaviour {
 	/// positionDisplayTarget. Tile N is child N−1.
 	/// </summary>
 	void PosTarget(){
-		if (targetOld != -1) {
+		if (targetOld != -1 && levelOld == GameData.GetLevelMap ()) {
 			objectSelectMap.transform.GetChild(targetOld - 1).gameObject.GetComponent<SpriteRenderer>().sprite = spriteMapFinished;
 		}
 		int mapTarget = GameState.GetMapTarget (PosTarget);
 		targetOld = mapTarget;
+		levelOld = GameData.GetLevelMap ();
 
 		objectTarget.transform.SetParent (objectSelectMap.transform); 
 		Animator anim = objectTarget.GetComponent<Animator> ();
@@ -181,9 +184,9 @@ public class ControllerSeneBegin : MonoBehaviour {
 		if (GameState.GetStar (index + 1) - 1 > 0) {
 			objectSelectMap.transform.GetChild (index).transform.GetChild(0).gameObject.GetComponent<SpriteRenderer> ().sprite = spriteStar [(GameState.GetStar (index + 1) - 1 < 0 ? 0 : GameState.GetStar (index + 1) - 1)];
 		}
-		objectSelectMap.transform.GetChild (index).transform.GetChild(1).gameObject.SetActive (true);
+		objectSelectMap.transform.GetChild (index).transform.GetChild(1).gameObject.SetActive (GameState.GetStar (GameState.GetMapMax()) > 0);
 		PosTarget ();
-		objectSelectMap.transform.GetChild (index).transform.GetChild(1).gameObject.SetActive (true);
+		objectSelectMap.transform.GetChild (index).transform.GetChild(1).gameObject.SetActive (GameState.GetStar (GameState.GetMapMax()) > 0);
 		SetFriend ();
 	}
 
@@ -198,6 +201,10 @@ public class ControllerSeneBegin : MonoBehaviour {
 	}
 	void SetFriend()
 	{
+		foreach (GameObject goOld in lisFace) {
+			Destroy (goOld);
+		}
+		lisFace.Clear ();
 		if (SceneManager.GetActiveScene ().name == "Menu") {
 			if (FB.IsLoggedIn) {
 				List<ObjFriend> lisObjF = new List<ObjFriend> ();
@@ -217,6 +224,7 @@ public class ControllerSeneBegin : MonoBehaviour {
 										lisInt.Add (obj.score);
 										int index = obj.score - 1;
 										GameObject goFace = Instantiate (pre_ObjFace, objectSelectMap.transform.GetChild (index).position, Quaternion.identity) as GameObject;
+										lisFace.Add (goFace);
 										goFace.gameObject.transform.SetParent (objectSelectMap.transform.GetChild (index).transform);
 										goFace.gameObject.transform.localPosition = new Vector3 (0, 0, 0);
 										goFace.gameObject.transform.GetChild (0).GetComponent<SpriteRenderer> ().sprite = obj.sprite ;
@@ -229,6 +237,7 @@ public class ControllerSeneBegin : MonoBehaviour {
 					// The player's own face is added last, on the tile of their max map.
 					if (GameState.GetMapMax () >= 1 && GameState.GetUserSprite () != null) {
 						GameObject goFace = Instantiate (pre_ObjFace, objectSelectMap.transform.GetChild (GameState.GetMapMax () - 1).position, Quaternion.identity) as GameObject;
+						lisFace.Add (goFace);
 						goFace.gameObject.transform.SetParent (objectSelectMap.transform.GetChild (GameState.GetMapMax () - 1).transform);
 						goFace.gameObject.transform.localPosition = new Vector3 (0, 0, 0);
 						goFace.gameObject.transform.GetChild (0).GetComponent<SpriteRenderer> ().sprite = GameState.GetUserSprite ();

@@ -56,6 +56,10 @@ public class VideoToGetHeart : MonoBehaviour
                 // one is ready.
                 OnOffButtonPlus(true);
             }
+            else
+            {
+                OnOffButtonPlus(false);
+            }
             
             return;
         }

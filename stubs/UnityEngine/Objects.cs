@@ -35,6 +35,21 @@ namespace UnityEngine
 		public override bool Equals(object o) { return ReferenceEquals(this, o); }
 		public override int GetHashCode() { return base.GetHashCode(); }
 
+		/// <summary>Takes a GameObject and its children out of the scene at once.</summary>
+		public static void Destroy(Object obj)
+		{
+			GameObject go = (GameObject)obj;
+			go.transform.SetParent(null);
+			MarkDestroyed(go.transform);
+			Engine.objects.RemoveAll(o => o.destroyed);
+		}
+
+		static void MarkDestroyed(Transform t)
+		{
+			t.gameObject.destroyed = true;
+			foreach (Transform child in t.children) MarkDestroyed(child);
+		}
+
 		/// <summary>Copies a GameObject with its components (fields copied) and its children.</summary>
 		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
 		{
