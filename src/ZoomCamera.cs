@@ -78,20 +78,19 @@ public class ZoomCamera : CondisionZoomMoveCamera
             Vector2 touchZeroPrevPos = touchZero.position - touchZero.deltaPosition;
             Vector2 touchOnePrevPos = touchOne.position - touchOne.deltaPosition;
 
-            // Names are swapped: prevMagnitude is the current spread and currentMagnitude the
-            // previous one, so _is > 0 means the fingers moved closer.
-            float prevMagnitude = (touchZero.position - touchOne.position).magnitude;
-            float currentMagnitude = (touchZeroPrevPos - touchOnePrevPos).magnitude;
+            // _delta > 0 means the fingers moved closer.
+            float currentMagnitude = (touchZero.position - touchOne.position).magnitude;
+            float prevMagnitude = (touchZeroPrevPos - touchOnePrevPos).magnitude;
 
-            float _is = currentMagnitude - prevMagnitude;
+            float _delta = prevMagnitude - currentMagnitude;
             
             // Scales a pixel delta down to orthographic units; a 24 px pinch becomes 2, then 6
             // after the triple in the coroutine.
-            _is = _is / 12;
-            if (_is != 0)
+            _delta = _delta / 12;
+            if (_delta != 0)
             {
-                // Fingers closing (_is > 0) increases the size, zooming out.
-                StartZoomCameraSmoot(_is > 0, _mouse, posInPutCLick, _is);
+                // Fingers closing (_delta > 0) increases the size, zooming out.
+                StartZoomCameraSmoot(_delta > 0, _mouse, posInPutCLick, _delta);
             }
         }
         PosCameraCanUse1(cameraZoomMove);
@@ -109,7 +108,7 @@ public class ZoomCamera : CondisionZoomMoveCamera
             StopCoroutine(IeZoomStart);
     }
 
-    private void StartZoomCameraSmoot(bool _isZoomIn, Vector3 _mouse, Vector3 _posInputMousePosition, float _delta)
+    private void StartZoomCameraSmoot(bool _isZoomOut, Vector3 _mouse, Vector3 _posInputMousePosition, float _delta)
     {
         // gia su la dien kieu tho
         if (isClickZoom == false)
@@ -121,11 +120,11 @@ public class ZoomCamera : CondisionZoomMoveCamera
             }
         }
         StopIEZoom();
-        corZoomSmoot = StartCoroutine(ZoomCameraTypeSmoot(_isZoomIn, isClickZoom, _mouse, _posInputMousePosition, _delta));
+        corZoomSmoot = StartCoroutine(ZoomCameraTypeSmoot(_isZoomOut, isClickZoom, _mouse, _posInputMousePosition, _delta));
         // Click zoom lasts for one request only.
         isClickZoom = false;
     }
-    IEnumerator ZoomCameraTypeSmoot(bool _isZoomIn, bool _isClickZoom, Vector3 _mouse, Vector3 _posInputMousePosition, float _plushSizeCamera)
+    IEnumerator ZoomCameraTypeSmoot(bool _isZoomOut, bool _isClickZoom, Vector3 _mouse, Vector3 _posInputMousePosition, float _plushSizeCamera)
     {
         if (IeZoomStart != null)
         {
@@ -133,8 +132,8 @@ public class ZoomCamera : CondisionZoomMoveCamera
         }
         _plushSizeCamera = Mathf.Abs(_plushSizeCamera) * 3;
         float zoomSizeCurrent = cameraZoomMove.orthographicSize;
-        // _isZoomIn false means shrinking the size, which is a zoom in.
-        if (_isZoomIn == false)
+        // _isZoomOut false means shrinking the size, which is a zoom in.
+        if (_isZoomOut == false)
         {
             // gan gia tri thanh moi
             float zoomSizeNew = zoomSizeCurrent - _plushSizeCamera;
