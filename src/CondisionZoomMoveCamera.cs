@@ -61,14 +61,14 @@ public class CondisionZoomMoveCamera : MonoBehaviour {
     /// </summary>
     protected float GetOrthographicSizeMax()
 	{
-		float co=Screen.height*(Vector2.Distance(pos1,pos4)/2)/Screen.width;
+		float sizeMax=Screen.height*(Vector2.Distance(pos1,pos4)/2)/Screen.width;
 		
-		if (co*2 > Vector2.Distance(pos1, pos2))
+		if (sizeMax*2 > Vector2.Distance(pos1, pos2))
 		{
-			co = Vector2.Distance(pos1,  pos2) / 2;
+			sizeMax = Vector2.Distance(pos1,  pos2) / 2;
 		}
 
-		return co;
+		return sizeMax;
 	}
 
 
@@ -76,38 +76,38 @@ public class CondisionZoomMoveCamera : MonoBehaviour {
     /// Clamps the camera so its view stays inside the rectangle. Only one axis is fixed per call,
     /// because of the else-if chain.
     /// </summary>
-    protected void PosCameraCanUse1(Camera _camera)
+    protected void SetPosCameraCanUse(Camera _camera)
 	{
 		float cooridorHeight = _camera.orthographicSize;
         float cooridorWidth = cooridorHeight * Screen.width / Screen.height;
 
 		// Half the rectangle width minus the half view width, as an absolute value, is the largest
 		// allowed x offset.
-		float x_FinalType = Mathf.Abs( -cooridorWidth + Vector2.Distance(pos1, new Vector2(pos3.x, pos1.y)) / 2);
+		float xMax = Mathf.Abs( -cooridorWidth + Vector2.Distance(pos1, new Vector2(pos3.x, pos1.y)) / 2);
 
-		float y_FinalType = Mathf.Abs (-cooridorHeight + Vector2.Distance (pos1, new Vector2(pos1.x, pos3.y)) / 2);
+		float yMax = Mathf.Abs (-cooridorHeight + Vector2.Distance (pos1, new Vector2(pos1.x, pos3.y)) / 2);
 
 
 
-		if ( _camera.transform.position.x > Mathf.Abs(x_FinalType) )
+		if ( _camera.transform.position.x > Mathf.Abs(xMax) )
 		{
-            _camera.transform.position = new Vector3(Mathf.Abs(x_FinalType), _camera.transform.position.y, _camera.transform.position.z);
+            _camera.transform.position = new Vector3(Mathf.Abs(xMax), _camera.transform.position.y, _camera.transform.position.z);
 		}
-        else if (_camera.transform.position.x < -x_FinalType)
+        else if (_camera.transform.position.x < -xMax)
 		{
-            _camera.transform.position = new Vector3(-x_FinalType, _camera.transform.position.y, _camera.transform.position.z);
+            _camera.transform.position = new Vector3(-xMax, _camera.transform.position.y, _camera.transform.position.z);
 		}
-        else if (_camera.transform.position.y > Mathf.Abs(y_FinalType))
+        else if (_camera.transform.position.y > Mathf.Abs(yMax))
 		{
-            _camera.transform.position = new Vector3(_camera.transform.position.x, Mathf.Abs(y_FinalType), _camera.transform.position.z);
+            _camera.transform.position = new Vector3(_camera.transform.position.x, Mathf.Abs(yMax), _camera.transform.position.z);
 		}
-        else if (_camera.transform.position.y < -y_FinalType)
+        else if (_camera.transform.position.y < -yMax)
 		{
-            _camera.transform.position = new Vector3(_camera.transform.position.x, -y_FinalType, _camera.transform.position.z);
+            _camera.transform.position = new Vector3(_camera.transform.position.x, -yMax, _camera.transform.position.z);
         }
 	}
 	/// <summary>
-	/// Same limits as PosCameraCanUse1, but it returns the clamped position instead of moving the
+	/// Same limits as SetPosCameraCanUse, but it returns the clamped position instead of moving the
 	/// camera, or posNull when no axis is out of range.
 	/// </summary>
 	protected Vector3 GetPosCameraCanUse(Camera _camera)
@@ -115,27 +115,27 @@ public class CondisionZoomMoveCamera : MonoBehaviour {
 		float cooridorHeight = _camera.orthographicSize;
 		float cooridorWidth = cooridorHeight * Screen.width / Screen.height;
 
-		float x_FinalType = Mathf.Abs( -cooridorWidth + Vector2.Distance(pos1, new Vector2(pos3.x, pos1.y)) / 2);
+		float xMax = Mathf.Abs( -cooridorWidth + Vector2.Distance(pos1, new Vector2(pos3.x, pos1.y)) / 2);
 
-		float y_FinalType = Mathf.Abs (-cooridorHeight + Vector2.Distance (pos1, new Vector2(pos1.x, pos3.y)) / 2);
+		float yMax = Mathf.Abs (-cooridorHeight + Vector2.Distance (pos1, new Vector2(pos1.x, pos3.y)) / 2);
 
 		Vector3 vec = posNull;
 
-		if ( _camera.transform.position.x > Mathf.Abs(x_FinalType) )
+		if ( _camera.transform.position.x > Mathf.Abs(xMax) )
 		{
-			vec = new Vector3( Mathf.Abs(x_FinalType), _camera.transform.position.y, _camera.transform.position.z);
+			vec = new Vector3( Mathf.Abs(xMax), _camera.transform.position.y, _camera.transform.position.z);
 		}
-		else if (_camera.transform.position.x < -x_FinalType)
+		else if (_camera.transform.position.x < -xMax)
 		{
-			vec = new Vector3(-x_FinalType, _camera.transform.position.y, _camera.transform.position.z);
+			vec = new Vector3(-xMax, _camera.transform.position.y, _camera.transform.position.z);
 		}
-		else if (_camera.transform.position.y > Mathf.Abs(y_FinalType))
+		else if (_camera.transform.position.y > Mathf.Abs(yMax))
 		{
-			vec = new Vector3(_camera.transform.position.x, Mathf.Abs(y_FinalType), _camera.transform.position.z);
+			vec = new Vector3(_camera.transform.position.x, Mathf.Abs(yMax), _camera.transform.position.z);
 		}
-		else if (_camera.transform.position.y < -y_FinalType)
+		else if (_camera.transform.position.y < -yMax)
 		{
-			vec = new Vector3(_camera.transform.position.x, -y_FinalType, _camera.transform.position.z);
+			vec = new Vector3(_camera.transform.position.x, -yMax, _camera.transform.position.z);
 		}
 		// xay ra hieu ung kharr
 		vec.z = zCameraDefault;
@@ -154,8 +154,8 @@ public class CondisionZoomMoveCamera : MonoBehaviour {
         {
             // Scale factor that extends AB by g; with AB = 2 and g = 1, C sits 1.5 times as far
             // from A.
-            float tile = (ab + g) / ab;
-            return new Vector2((B.x - A.x) * tile + A.x, (B.y - A.y) * tile + A.y);
+            float ratio = (ab + g) / ab;
+            return new Vector2((B.x - A.x) * ratio + A.x, (B.y - A.y) * ratio + A.y);
         }
         else return new Vector2(0, 0);
         

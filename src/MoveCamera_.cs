@@ -61,7 +61,7 @@ public class MoveCamera_ : CondisionZoomMoveCamera
                     posToCamera.z = zCameraDefault;
                     cameraZoomMove.transform.position = posToCamera;
                     /// xac nhan lan 2
-                    PosCameraCanUse1(cameraZoomMove);
+                    SetPosCameraCanUse(cameraZoomMove);
                 }
             }
 
@@ -74,7 +74,7 @@ public class MoveCamera_ : CondisionZoomMoveCamera
         }
 
         /// xac nhan lan 3 ket thuc move cam
-        PosCameraCanUse1(cameraZoomMove);
+        SetPosCameraCanUse(cameraZoomMove);
 
     }
 }

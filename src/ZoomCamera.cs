@@ -52,7 +52,7 @@ public class ZoomCamera : CondisionZoomMoveCamera
         {
             cameraZoomMove.orthographicSize = Mathf.Lerp(cameraZoomMove.orthographicSize, maxZoomWhenStart, speedZoomSmoot / 10);
             // kiem tra camera di chuyen lien tuc
-            PosCameraCanUse1(cameraZoomMove);
+            SetPosCameraCanUse(cameraZoomMove);
             // This yields roughly once per frame, so the Lerp advances per frame rather than per
             // unit of time.
             yield return new WaitForSeconds(0.0001f);
@@ -93,7 +93,7 @@ public class ZoomCamera : CondisionZoomMoveCamera
                 StartZoomCameraSmoot(_delta > 0, _mouse, posInPutCLick, _delta);
             }
         }
-        PosCameraCanUse1(cameraZoomMove);
+        SetPosCameraCanUse(cameraZoomMove);
     }
 
     /// <summary>
@@ -179,7 +179,7 @@ public class ZoomCamera : CondisionZoomMoveCamera
                     posCameraNew.z = zCameraDefault;
                     cameraZoomMove.transform.position = posCameraNew;
                     // kiem tra 1 lan nua de thuong ZOOM Cam co lon hon camera can dung
-                    PosCameraCanUse1(cameraZoomMove);
+                    SetPosCameraCanUse(cameraZoomMove);
                 }
                 yield return null;
             }
@@ -230,7 +230,7 @@ public class ZoomCamera : CondisionZoomMoveCamera
                     posCameraNew.z = zCameraDefault;
                     cameraZoomMove.transform.position = posCameraNew;
                     // kiem tra 1 lan nua de thuong ZOOM Cam co lon hon camera can dung
-                    PosCameraCanUse1(cameraZoomMove);
+                    SetPosCameraCanUse(cameraZoomMove);
                 }
                 yield return null;
             }
