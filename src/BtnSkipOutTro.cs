@@ -54,7 +54,7 @@ public class BtnSkipOutTro : MonoBehaviour
             yield return StartCoroutine( CoroutineUtil.WaitForRealSeconds(1.68f));
             if (nameScene == "Menu")
             {
-                SceneManager.LoadScene(string.Empty + nameScene);
+                SceneManager.LoadScene(nameScene);
             }
             else
             {

@@ -42,7 +42,7 @@ public class ButtonSceneBegin : MonoBehaviour {
 	private bool isChoseMap = false;
 	private RaycastHit hit;
 	private Vector3 posMouseOld ;
-	private float t1;
+	private float timeNextEscape;
 	private int levelIndexChoosed;
 
 	/// <summary>
@@ -202,12 +202,12 @@ public class ButtonSceneBegin : MonoBehaviour {
 			}
 		}
 
-		// Escape works only while the gift board is parked. The 0.3 s gate on t1 keeps one held
-		// press from toggling the quit popup every frame.
+		// Escape works only while the gift board is parked. The 0.3 s gate on timeNextEscape keeps
+		// one held press from toggling the quit popup every frame.
 		if (boardGift.transform.position == posEnablePobUp.position) {
-			if (Time.time > t1) {
+			if (Time.time > timeNextEscape) {
 				if (Input.GetKey (KeyCode.Escape)) {
-					t1 = Time.time + 0.3f;
+					timeNextEscape = Time.time + 0.3f;
 					if (corPobUpQuit != null) {
 						StopCoroutine (corPobUpQuit);
 					}

@@ -207,12 +207,10 @@ public class ControllerSeneBegin : MonoBehaviour {
 		lisFace.Clear ();
 		if (SceneManager.GetActiveScene ().name == "Menu") {
 			if (FB.IsLoggedIn) {
-				List<ObjFriend> lisObjF = new List<ObjFriend> ();
-				lisObjF = GameState.GetLisObjFriend ();
+				List<ObjFriend> lisObjF = GameState.GetLisObjFriend ();
 				if (lisObjF != null) {
 					if (lisObjF.Count > 0) {
 						List<int> lisInt = new List<int> ();
-						lisInt.Clear ();
 						// The player's own max map is seeded into lisInt, so no friend face lands
 						// on the player's tile. Only one face goes on each map, the first friend
 						// listed at that score.
@@ -223,7 +221,7 @@ public class ControllerSeneBegin : MonoBehaviour {
 									if (obj.id != GameState.GetUserID ()) {
 										lisInt.Add (obj.score);
 										int index = obj.score - 1;
-										GameObject goFace = Instantiate (pre_ObjFace, objectSelectMap.transform.GetChild (index).position, Quaternion.identity) as GameObject;
+										GameObject goFace = Instantiate (pre_ObjFace, objectSelectMap.transform.GetChild (index).position, Quaternion.identity);
 										lisFace.Add (goFace);
 										goFace.gameObject.transform.SetParent (objectSelectMap.transform.GetChild (index).transform);
 										goFace.gameObject.transform.localPosition = new Vector3 (0, 0, 0);
@@ -236,7 +234,7 @@ public class ControllerSeneBegin : MonoBehaviour {
 					}
 					// The player's own face is added last, on the tile of their max map.
 					if (GameState.GetMapMax () >= 1 && GameState.GetUserSprite () != null) {
-						GameObject goFace = Instantiate (pre_ObjFace, objectSelectMap.transform.GetChild (GameState.GetMapMax () - 1).position, Quaternion.identity) as GameObject;
+						GameObject goFace = Instantiate (pre_ObjFace, objectSelectMap.transform.GetChild (GameState.GetMapMax () - 1).position, Quaternion.identity);
 						lisFace.Add (goFace);
 						goFace.gameObject.transform.SetParent (objectSelectMap.transform.GetChild (GameState.GetMapMax () - 1).transform);
 						goFace.gameObject.transform.localPosition = new Vector3 (0, 0, 0);

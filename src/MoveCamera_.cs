@@ -27,7 +27,7 @@ public class MoveCamera_ : CondisionZoomMoveCamera
         if (Input.GetMouseButton(0))
         {
             // move nhung chua move nhung di chuye xa 1 chut bangw 24 epsilon
-            if (isMoveCamera == false && Vector2.Distance((Vector2)cameraZoomMove.ScreenToWorldPoint(Input.mousePosition), positionMouseDown) > epsilon * 24)
+            if (isMoveCamera == false && Vector2.Distance(cameraZoomMove.ScreenToWorldPoint(Input.mousePosition), positionMouseDown) > epsilon * 24)
             {
                 // Panning starts only after the pointer moves 0.24 world units (24 * epsilon), so
                 // taps do not drag the map.
