@@ -41,58 +41,58 @@ public static class Host
 			Scenes.Register();
 			registered = true;
 		}
-		string[] w = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-		switch (w[0])
+		string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		switch (words[0])
 		{
 			case "scene":
-				SceneManager.LoadScene(w[1]);
+				SceneManager.LoadScene(words[1]);
 				Frames(2);
-				if (SceneManager.GetActiveScene().name != w[1]) Console.WriteLine("no scene " + w[1]);
+				if (SceneManager.GetActiveScene().name != words[1]) Console.WriteLine("no scene " + words[1]);
 				break;
 			case "pref":
-				PlayerPrefs.SetInt(w[1], int.Parse(w[2]));
+				PlayerPrefs.SetInt(words[1], int.Parse(words[2]));
 				break;
 			case "tap":
-				Vector3 point = w.Length == 3 ? new Vector3(Number(w[1]), Number(w[2])) : ScreenPoint(w[1]);
+				Vector3 point = words.Length == 3 ? new Vector3(Number(words[1]), Number(words[2])) : ScreenPoint(words[1]);
 				Mouse(point, true);
 				Mouse(point, false);
 				break;
 			case "drag":
-				Vector3 from = new Vector3(Number(w[1]), Number(w[2])), to = new Vector3(Number(w[3]), Number(w[4]));
+				Vector3 from = new Vector3(Number(words[1]), Number(words[2])), to = new Vector3(Number(words[3]), Number(words[4]));
 				for (int i = 0; i <= 10; i++) Mouse(Vector3.Lerp(from, to, i / 10f), true);
 				Mouse(to, false);
 				break;
 			case "pinch":
-				Pinch(new Vector2(Number(w[1]), Number(w[2])), Number(w[3]), Number(w[4]));
+				Pinch(new Vector2(Number(words[1]), Number(words[2])), Number(words[3]), Number(words[4]));
 				break;
 			case "key":
-				KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), w[1]);
+				KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), words[1]);
 				Input.keys.Add(key);
 				Frames(1);
 				Input.keys.Remove(key);
 				break;
 			case "wait":
-				Frames((int)Math.Round(Number(w[1]) / Engine.frameLength));
+				Frames((int)Math.Round(Number(words[1]) / Engine.frameLength));
 				break;
 			case "pause":
 			case "resume":
-				Engine.Pause(w[0] == "pause");
+				Engine.Pause(words[0] == "pause");
 				break;
 			case "net":
-				Application.internetReachability = w[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
+				Application.internetReachability = words[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
 				break;
 			case "friend":
-				FBLoginAndGetFriend.friends.Add(new ObjFriend { id = w[1], name = w[2], score = int.Parse(w[3]), sprite = new Sprite(w[2] + "Face") });
+				FBLoginAndGetFriend.friends.Add(new ObjFriend { id = words[1], name = words[2], score = int.Parse(words[3]), sprite = new Sprite(words[2] + "Face") });
 				break;
 			case "send":
-				Send(Find(w[1]), w[2], w.Skip(3).ToArray());
+				Send(Find(words[1]), words[2], words.Skip(3).ToArray());
 				break;
 			case "show":
-				if (w.Length > 1) ShowFields(Find(w[1]));
+				if (words.Length > 1) ShowFields(Find(words[1]));
 				else Show();
 				break;
 			default:
-				Console.WriteLine("unknown command: " + w[0]);
+				Console.WriteLine("unknown command: " + words[0]);
 				break;
 		}
 	}
@@ -218,8 +218,7 @@ public static class Host
 
 	static string Describe(object v)
 	{
-		UnityEngine.Object o = v as UnityEngine.Object;
-		if (v is UnityEngine.Object) return o == null ? "null" : o.name;
+		if (v is UnityEngine.Object o) return o == null ? "null" : o.name;
 		if (v is ICollection c) return "[" + c.Count + " items]";
 		return v == null ? "null" : v.ToString();
 	}

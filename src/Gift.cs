@@ -10,7 +10,7 @@ public class Gift : MonoBehaviour {
 
 	[SerializeField] private TextMesh textTimeRemain;
 	[SerializeField] private int minuteWait = 180;
-	[SerializeField] private int minuteDegrease = 30;
+	[SerializeField] private int minuteDecrease = 30;
 
 	void Awake () {
 		if (instan == null) {
@@ -57,6 +57,6 @@ public class Gift : MonoBehaviour {
 	}
 
 	public void DegreaseTimeWait () {
-		NextTimeTarget (minuteDegrease);
+		NextTimeTarget (minuteDecrease);
 	}
 }
